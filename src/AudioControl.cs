@@ -1,0 +1,31 @@
+using UnityEngine;
+using DarkTonic.MasterAudio;
+
+public class AudioControl :  MonoBehaviour {
+	public static AudioControl Instance;
+	// Use this for initialization
+	void Start () {
+		// Kept across scene loads so the background sound continues; each new copy in a loaded
+		// scene overwrites Instance.
+		DontDestroyOnLoad (gameObject);
+		Instance = this;
+		// "1" must name a sound group configured in Master Audio.
+		OpenSound ("1");
+	}
+
+	/// <summary>
+	/// Opens the sound.
+	/// </summary>
+	/// <param name="_name">Name.</param>
+	public void OpenSound(string _name){
+		MasterAudio.PlaySound(_name);
+	}
+
+	/// <summary>
+	/// Stops all sound.
+	/// </summary>
+	public void StopAllSound()
+	{
+		MasterAudio.StopEverything();
+	}
+}
