@@ -1,0 +1,18 @@
+namespace SDK.Common
+{
+    /// <summary>
+    /// A platform's interstitial ad client
+    /// </summary>
+    internal interface IntertitialAdClient
+    {
+        void setAdListener();
+
+        void loadAds(string param);
+
+        void loadAndShowAds(string param);
+
+        void showAds(string param);
+
+        void showTest(string str);
+    }
+}

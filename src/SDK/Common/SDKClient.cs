@@ -1,0 +1,10 @@
+namespace SDK.Common
+{
+    /// <summary>
+    /// A platform's SDK client
+    /// </summary>
+    internal interface SDKClient
+    {
+        void startSDK(string app_id);
+    }
+}
