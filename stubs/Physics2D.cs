@@ -75,7 +75,7 @@ namespace UnityEngine
                 rb.velocity = rb.velocity + gravity * (rb.gravityScale * dt);
                 rb.transform.position = rb.transform.position + (Vector3)(rb.velocity * dt);
             }
-            var messages = new List<Action>();
+            List<Action> messages = new List<Action>(), triggers = new List<Action>();
             var now = new Dictionary<(BoxCollider2D, BoxCollider2D), Vector2>();
             var boxes = Boxes();
             for (int i = 0; i < boxes.Count; i++)
@@ -88,8 +88,8 @@ namespace UnityEngine
                     if (o.x <= 0 || o.y <= 0) continue;
                     if (a.isTrigger || b.isTrigger)
                     {
-                        messages.Add(() => Engine.SendAll(a.gameObject, "OnTriggerStay2D", b));
-                        messages.Add(() => Engine.SendAll(b.gameObject, "OnTriggerStay2D", a));
+                        triggers.Add(() => Engine.SendAll(a.gameObject, "OnTriggerStay2D", b));
+                        triggers.Add(() => Engine.SendAll(b.gameObject, "OnTriggerStay2D", a));
                         continue;
                     }
                     if (rb != null && !rb.isKinematic) (a, b, ra, rb) = (b, a, rb, ra);
@@ -113,7 +113,7 @@ namespace UnityEngine
             foreach (var pair in touching.Where(p => !now.ContainsKey(p.Key)))
                 Collide(messages, pair.Key, pair.Value, "OnCollisionExit2D");
             touching = now;
-            messages.ForEach(m => m());
+            messages.Concat(triggers).ToList().ForEach(m => m());
         }
 
         static void Collide(List<Action> messages, (BoxCollider2D a, BoxCollider2D b) pair, Vector2 point, string name)
