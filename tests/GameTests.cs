@@ -139,6 +139,7 @@ public class GameTests
         Assert.InRange(GameManage._checkItem, 15, 29);
         Run("wait 30");
         var printed = JumpOnto(item);
+        GameManage._checkItem = 1000;
         Assert.Contains("sound itemstart", printed);
         Assert.False(item.gameObject.activeSelf);
         Assert.Equal(PlayerControl.status.wait, Player._stt);
@@ -153,6 +154,7 @@ public class GameTests
         Assert.Equal(2, Grounds.Length);
         Assert.InRange(Target.transform.position.y, 0.3f, 0.9f);
         Assert.False(Player.QuadItem.activeSelf);
+        Assert.NotEqual(0f, item._itemObject.transform.children[0].GetComponent<Rigidbody>().angularVelocity.x);
     }
 
     [Theory]
@@ -184,5 +186,120 @@ public class GameTests
         Assert.Contains("sound Border", printed);
         Assert.Single(Active("effShape"));
         Assert.NotEqual(0f, cameraControl.Instace.transform.position.x);
+    }
+
+    [Theory]
+    [InlineData(0, 1)]
+    [InlineData(5, 5)]
+    public void LeavingTheViewShowsGameOverAndKeepsTheBestScoreOnlyWhenBeaten(int best, int kept)
+    {
+        NewGame();
+        PlayerPrefs.SetInt("best", best);
+        JumpOnto(Target);
+        Holder.position = new Vector3(0, -7, 0);
+        var printed = Run("wait 1");
+        Assert.True(Player.PanelOver.activeSelf);
+        Assert.False(Player.PanelPlay.activeSelf);
+        Assert.Contains("label OverScore: 1", printed);
+        Assert.Contains("label Best: " + kept, printed);
+        Assert.Equal(kept, PlayerPrefs.GetInt("best"));
+        Run("wait 70");
+        Assert.Equal(0, Player.PanelOver.transform.position.y, 2);
+        Assert.Single(Active("effdie")[0].transform.children, t => t.gameObject.activeSelf && t.gameObject.name.StartsWith("piece"));
+        Assert.False(Active("effdie")[0].transform.children[0].gameObject.activeSelf);
+    }
+
+    [Theory]
+    [InlineData(0, true, true)]
+    [InlineData(1, true, false)]
+    [InlineData(0, false, false)]
+    public void TheAdsButtonShowsOnlyWithNoReviveUsedAndAnAdReady(int revives, bool ready, bool shown)
+    {
+        NewGame();
+        GameManage.counths = revives;
+        Advertisement.isInitialized = ready;
+        Holder.position = new Vector3(0, -7, 0);
+        Run("wait 1");
+        Assert.Equal(shown, Active("Ads").Length == 1);
+        Advertisement.isInitialized = true;
+    }
+
+    [Theory]
+    [InlineData(ShowResult.Finished)]
+    [InlineData(ShowResult.Skipped)]
+    public void ReviveResumesThroughThePowerUpOnlyWhenTheAdFinished(ShowResult result)
+    {
+        NewGame();
+        Holder.position = new Vector3(0, -7, 0);
+        Run("wait 1");
+        Advertisement.result = result;
+        var printed = Run("click Ads");
+        Assert.Contains("ad rewardedVideo: " + result, printed);
+        bool finished = result == ShowResult.Finished;
+        Assert.Equal(finished, printed.Contains("sound itemstart"));
+        Assert.Equal(!finished, printed.Contains("scene Home"));
+        if (!finished) return;
+        Assert.Equal(1, GameManage.counths);
+        Assert.False(Player.PanelOver.activeSelf);
+        Assert.True(Player.PanelPlay.activeSelf);
+        Assert.Equal(PlayerControl.status.wait, Player._stt);
+    }
+
+    [Fact]
+    public void GameOverButtonsAndEscape()
+    {
+        NewGame();
+        Holder.position = new Vector3(0, -7, 0);
+        Run("wait 1");
+        Assert.Contains("open https://play.google.com/store/apps/details?id=com.musical.gamepro2016", Run("click Rate"));
+        Assert.Contains("scene PlayGame", Run("click Replay", "wait 1"));
+        Holder.position = new Vector3(0, -7, 0);
+        Run("wait 1");
+        var printed = Run("click Home");
+        Assert.Contains("sound stop all\nsound 1\nscene Home", printed);
+        Run("tap", "wait 1");
+        Assert.Contains("scene Home", Run("key Escape"));
+    }
+
+    [Theory]
+    [InlineData(6, 1)]
+    [InlineData(89, 5)]
+    [InlineData(90, 6)]
+    [InlineData(200, 9)]
+    public void TheScoreSetsTheLevelAndTheLevelThePlatformWidth(int score, int level)
+    {
+        NewGame();
+        PlayerControl.score = score - 1;
+        Assert.Contains("label Score: " + score, JumpOnto(Target));
+        Assert.Equal(level, GameManage.level);
+        if (level < 6) Assert.Equal(1.5f - 0.16f * level, Target.transform.localScale.x, 3);
+    }
+
+    [Fact]
+    public void AudioBarsFollowTheSpectrum()
+    {
+        NewGame();
+        AudioListener.spectrum = Enumerable.Range(0, 10).Select(i => i / 10f).ToArray();
+        Run("wait 1");
+        AudioListener.spectrum = new float[0];
+        var bars = Active("AudioBg")[0].GetComponent<AudioBgControl>();
+        Assert.Equal(new[] { 2.8f, 3.6f, 4.4f, 6f, 6.8f }, bars._bg.Select(b => (float)Math.Round(b.localScale.y, 2)));
+        Assert.InRange(bars._mat.GetFloat("_BumpAmt"), 0, 128);
+    }
+
+    [Fact]
+    public void EffectsPlayWhilePausedAndReturnToThePool()
+    {
+        Start("Home");
+        Run("tap", "wait 1", "tap", "wait 5");
+        Assert.Equal(0, Time.timeScale);
+        Assert.NotEqual(0f, Active("circle")[0].transform.localScale.x);
+        Assert.Equal(6 / 60f, Active("polygol")[0].GetComponent<ParticleSystem>().time, 3);
+        Run("wait 10");
+        Assert.Equal("NoMeo", Active("efNoMeo")[0].GetComponent<Animator>().state);
+        Run("wait 60");
+        Assert.Empty(Active("circle").Concat(Active("polygol")).Concat(Active("efNoMeo")).Concat(Active("effShape")));
+        Run("tap", "wait 1", "tap", "wait 20");
+        Assert.Single(Engine.objects, o => o.name == "circle");
     }
 }
