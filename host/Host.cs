@@ -44,9 +44,6 @@ public static class Host
             case "wait":
                 for (int i = int.Parse(words[1]); i > 0 && !Application.quitting; i--) Engine.Frame();
                 break;
-            default:
-                Engine.Say("commands: tap, key NAME, click NAME, wait N");
-                break;
         }
     }
 
