@@ -22,9 +22,8 @@ namespace UnityEngine
 
     public class AndroidJavaProxy
     {
-        public readonly string javaInterface;
-
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+        /// <param name="javaInterface">The Java interface that the proxy implements.</param>
+        public AndroidJavaProxy(string javaInterface) { }
 
         /// <summary>
         /// The Java side calls the proxy back here, by method name.

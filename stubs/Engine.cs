@@ -167,7 +167,7 @@ namespace UnityEngine
         /// <summary>
         /// Builds an object with no messages and leaves it inactive, as a prefab instance is.
         /// </summary>
-        public static GameObject Build(Func<GameObject> make)
+        internal static GameObject Build(Func<GameObject> make)
         {
             building = true;
             var go = make();

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public enum KeyCode { None, Space, Escape }
 
-    public enum FFTWindow { Rectangular, Hamming }
+    public enum FFTWindow { Hamming }
 
     public static class Time
     {
@@ -116,15 +116,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string state;
-        public int layer;
-        public float normalizedTime;
 
-        public void Play(string stateName, int layer, float normalizedTime)
-        {
-            state = stateName;
-            this.layer = layer;
-            this.normalizedTime = normalizedTime;
-        }
+        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; }
     }
 
     public class ParticleSystem : Component

@@ -63,8 +63,7 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            Func<Vector2, bool> inside = o => o.x >= 0 && o.y >= 0;
-            return new RaycastHit2D { collider = Boxes().FirstOrDefault(b => (layerMask & 1 << b.gameObject.layer) != 0 && inside(Overlap(b, origin, default))) };
+            return new RaycastHit2D { collider = Boxes().FirstOrDefault(b => (layerMask & 1 << b.gameObject.layer) != 0 && Overlap(b, origin, default).x >= 0 && Overlap(b, origin, default).y >= 0) };
         }
 
         internal static void Step()
