@@ -5,8 +5,12 @@ public class AudioControl :  MonoBehaviour {
 	public static AudioControl Instance;
 	// Use this for initialization
 	void Start () {
-		// Kept across scene loads so the background sound continues; each new copy in a loaded
-		// scene overwrites Instance.
+		// Kept across scene loads so the background sound continues; a copy in a scene loaded
+		// again destroys itself rather than start the sound a second time.
+		if (Instance != null) {
+			Destroy (gameObject);
+			return;
+		}
 		DontDestroyOnLoad (gameObject);
 		Instance = this;
 		// "1" must name a sound group configured in Master Audio.

@@ -115,10 +115,12 @@ public class GameManage : MonoBehaviour {
             _groundTarget.CallStart();
             PlayerControl.score++;
             ScoreControl.Instance.changScore(PlayerControl.score);
-            // Only the new ground is resized; the others kept their width.
+            // Only the new ground is resized; the others kept their width. Its item, scaled on
+            // spawn, cancels the new width again.
             if (level < 6)
             {
                 tf.localScale = new Vector3(1.5f - 0.16f * level, 0.35f, 1);
+                _groundTarget._itemObject.transform.localScale = new Vector3(1 / tf.localScale.x, 2.857143f, 1);
             }
             
         }

@@ -15,6 +15,8 @@ namespace UnityEngine
         public int GetInstanceID() { return id; }
 
         public static void DontDestroyOnLoad(Object target) { ((GameObject)target).kept = true; }
+
+        public static void Destroy(Object obj) { ((GameObject)obj).destroyed = true; }
     }
 
     public class GameObject : Object

@@ -29,6 +29,8 @@ public class GameTests
         Start("Home");
         Assert.Contains("scene PlayGame", Run("wait 1", "tap"));
         Assert.True(AudioControl.Instance.gameObject.activeInHierarchy);
+        Run("key Escape", "wait 1");
+        Assert.Single(Active("AudioControl"));
         Start("Home");
         Run("key Escape");
         Assert.True(Application.quitting);
