@@ -16,8 +16,7 @@ public class GroundControl : MonoBehaviour {
     {
         // Direction is random on each spawn; index picks _checkPoint[0] when moving right and [1]
         // when moving left.
-        int _ran = Random.Range(0,2);
-        if (_ran == 0)
+        if (Random.Range(0,2) == 0)
         {
             speed = -speed;
         }

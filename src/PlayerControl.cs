@@ -238,8 +238,7 @@ public class PlayerControl : MonoBehaviour
                     CallPolygolEffect(true);
                     cameraControl.Instace.CallShake();
 
-                    Transform Shape = PoolManager.Pools["game"].Spawn("effShape");
-                    Shape.position = transform.position;
+                    PoolManager.Pools["game"].Spawn("effShape").position = transform.position;
                 }
                 _stt = status.idle;
                 _rig.velocity = Vector3.zero;
@@ -358,8 +357,7 @@ public class PlayerControl : MonoBehaviour
                     CallPolygolEffect(true);
                     cameraControl.Instace.CallShake();
 
-                    Transform Shape = PoolManager.Pools["game"].Spawn("effShape");
-                    Shape.position = col.contacts[0].point;
+                    PoolManager.Pools["game"].Spawn("effShape").position = col.contacts[0].point;
                 }
 
                 _stt = status.idle;
@@ -401,8 +399,7 @@ public class PlayerControl : MonoBehaviour
         {
             cameraControl.Instace.CallShake();
 
-            Transform Shape = PoolManager.Pools["game"].Spawn("effShape");
-            Shape.position = col.contacts[0].point;
+            PoolManager.Pools["game"].Spawn("effShape").position = col.contacts[0].point;
             AudioControl.Instance.OpenSound("Border");
         }
 
