@@ -120,7 +120,7 @@ public class GameManage : MonoBehaviour {
             if (level < 6)
             {
                 tf.localScale = new Vector3(1.5f - 0.16f * level, 0.35f, 1);
-                _groundTarget._itemObject.transform.localScale = new Vector3(1 / tf.localScale.x, 2.857143f, 1);
+                _groundTarget._itemObject.transform.localScale = new Vector3(1 / tf.localScale.x, 1 / 0.35f, 1);
             }
             
         }

@@ -37,8 +37,8 @@ public class GroundControl : MonoBehaviour {
         {
             _itemObject.SetActive(true);
             _itemObject.transform.localPosition = new Vector2(Random.Range(-0.4f,0.4f),0);
-            // Cancels the parent's scale: 2.857143 is 1/0.35, the ground's y scale.
-            _itemObject.transform.localScale = new Vector3(1/transform.localScale.x,2.857143f,1);
+            // Cancels the parent's scale; 0.35 is the ground's y scale.
+            _itemObject.transform.localScale = new Vector3(1/transform.localScale.x,1/0.35f,1);
             GameManage._checkItem += Random.Range(15, 30);
         }
         else

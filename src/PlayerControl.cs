@@ -339,7 +339,7 @@ public class PlayerControl : MonoBehaviour
         effItem.SetActive(false);
         effNormal.SetActive(true);
         GameManage.Instance.CallEndItem();
-        ScrollBg.speed = -0.0013736263f;
+        ScrollBg.speed = -0.1f / 72.8f;
     }
 
     /// <summary>
